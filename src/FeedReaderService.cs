@@ -30,7 +30,9 @@ namespace RSSReaderim.Web
                     throw new ArgumentException("address");
                 }
 
-                var syndicationItems = SyndicationFeed.Load(System.Xml.XmlReader.Create(feedUri.AbsoluteUri)).Items;
+                IEnumerable<SyndicationItem> syndicationItems;
+                using (var reader = System.Xml.XmlReader.Create(feedUri.AbsoluteUri))
+                    syndicationItems = SyndicationFeed.Load(reader).Items;
 
                 items = syndicationItems.Select(syndicationItem => new RSSReaderim.Web.SyndItem
                 {
