@@ -17,9 +17,9 @@ namespace RSSReaderim.Web
     public class FeedReaderService
     {
         [OperationContract]
-        public List<RSSReaderim.Web.SyndItem> ReadRss(string address)
+        public List<SyndItem> ReadRss(string address)
         {
-            List<RSSReaderim.Web.SyndItem> items = null;
+            List<SyndItem> items = null;
             try
             {
 
@@ -31,10 +31,10 @@ namespace RSSReaderim.Web
                 }
 
                 IEnumerable<SyndicationItem> syndicationItems;
-                using (var reader = System.Xml.XmlReader.Create(feedUri.AbsoluteUri))
+                using (var reader = XmlReader.Create(feedUri.AbsoluteUri))
                     syndicationItems = SyndicationFeed.Load(reader).Items;
 
-                items = syndicationItems.Select(syndicationItem => new RSSReaderim.Web.SyndItem
+                items = syndicationItems.Select(syndicationItem => new SyndItem
                 {
                     Title = syndicationItem.Title != null ? syndicationItem.Title.Text : null,
                     PublishDate = syndicationItem.PublishDate.DateTime,
